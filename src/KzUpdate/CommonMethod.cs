@@ -38,7 +38,7 @@ namespace KzUpdate
             updateList.Add(item);
 
             
-            allList = XmlReader("http://downloads.example/kzposupdate/KZPOSUpdate.xml");
+            allList = XmlReader(System.Configuration.ConfigurationManager.AppSettings["UpdateXmlUrl"]);
             foreach (var xmlItem in allList)
             {
                 if (currentVersion != xmlItem.Title)
