@@ -61,7 +61,7 @@ namespace KzUpdate
 
                 var currentFilePath = GetLocalFilePath(Directory.GetCurrentDirectory(), path);
 
-                var folder = currentFilePath.Remove(currentFilePath.LastIndexOf("\\"));
+                var folder = currentFilePath.Remove(currentFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 if (!Directory.Exists(folder))
                     Directory.CreateDirectory(folder);
                 //删除文件
@@ -94,8 +94,8 @@ namespace KzUpdate
         private static string GetLocalFilePath(string baseDirectory, string relativePath)
         {
             string root = Path.GetFullPath(baseDirectory);
-            if (!root.EndsWith("\\"))
-                root += "\\";
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                root += Path.DirectorySeparatorChar;
             string fullPath = Path.GetFullPath(root + relativePath);
             if (!fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase) || fullPath.Length == root.Length)
                 throw new InvalidDataException("File path is outside the program folder: " + relativePath);
