@@ -30,7 +30,7 @@ namespace MarketingAdministrationCommon.Common
             string str = sourceStr;
             MD5 md5Hash = MD5.Create();
             byte[] data = md5Hash.ComputeHash(Encoding.UTF8.GetBytes(str));
-            return data.Aggregate("", (current, t) => current + t.ToString("X"));
+            return data.Aggregate("", (current, t) => current + t.ToString("X2"));
         }
 
         /// <summary>
