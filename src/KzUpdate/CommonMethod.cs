@@ -64,26 +64,26 @@ namespace KzUpdate
                 var folder = currentFilePath.Remove(currentFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 if (!Directory.Exists(folder))
                     Directory.CreateDirectory(folder);
-                //删除文件
+                var tempFilePath = currentFilePath + ".tmp";
+                WebRequest downloadReq = WebRequest.Create(downloadUri);
+                using (WebResponse serverResponse = downloadReq.GetResponse())
+                using (Stream receiveStream = serverResponse.GetResponseStream())
+                using (Stream fileStream = new FileStream(tempFilePath, FileMode.Create))
+                {
+                    byte[] byteBuffer = new byte[1024];
+                    int byteRead = receiveStream.Read(byteBuffer, 0, byteBuffer.Length);
+                    while (byteRead > 0)
+                    {
+                        fileStream.Write(byteBuffer,0, byteRead);
+                        byteRead = receiveStream.Read(byteBuffer, 0, byteBuffer.Length);
+                    }
+                }
+                //下载完成后再删除文件
                 if (File.Exists(currentFilePath))
                 {
                     File.Delete(currentFilePath);
                 }
-
-                WebRequest downloadReq = WebRequest.Create(downloadUri);
-                WebResponse serverResponse = downloadReq.GetResponse();
-                Stream receiveStream = serverResponse.GetResponseStream();
-
-                Stream fileStream = new FileStream(currentFilePath, FileMode.Create);
-                byte[] byteBuffer = new byte[1024];
-                int byteRead = receiveStream.Read(byteBuffer, 0, byteBuffer.Length);
-                while (byteRead > 0)
-                {
-                    fileStream.Write(byteBuffer,0, byteRead);
-                    byteRead = receiveStream.Read(byteBuffer, 0, byteBuffer.Length);
-                }
-                receiveStream.Close();
-                fileStream.Close();
+                File.Move(tempFilePath, currentFilePath);
                 prog.Value += 1;
                 lb.Text = ((prog.Value / (double)prog.Maximum) * 100).ToString("0.00") + "%";
             }
@@ -107,18 +107,20 @@ namespace KzUpdate
             List<string> fileList = new List<string>();
             string sevserFile = remotePath + "/config.txt";
             WebRequest webRequest = WebRequest.Create(sevserFile);
-            WebResponse webResponse = webRequest.GetResponse();
-            Stream stream = webResponse.GetResponseStream();
-            StreamReader streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
-            string line = streamReader.ReadLine();
-            while (!string.IsNullOrEmpty(line))
+            using (WebResponse webResponse = webRequest.GetResponse())
             {
-                fileList.Add(line.Replace("\0",""));
-                line = streamReader.ReadLine();
-            }
+                Stream stream = webResponse.GetResponseStream();
+                StreamReader streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
+                string line = streamReader.ReadLine();
+                while (!string.IsNullOrEmpty(line))
+                {
+                    fileList.Add(line.Replace("\0",""));
+                    line = streamReader.ReadLine();
+                }
 
-            stream.Close();
-            streamReader.Close();
+                stream.Close();
+                streamReader.Close();
+            }
 
             return fileList;
         }

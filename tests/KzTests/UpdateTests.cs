@@ -110,5 +110,16 @@ namespace KzTests
             Assert.StartsWith("File path is outside the program folder: ", e.Message);
             Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), outside)));
         }
+
+        [Fact]
+        public void KeepsTheInstalledFileWhenItsDownloadFails()
+        {
+            var folder = NewProgramFolder();
+            var site = Directory.CreateDirectory(Path.Combine(folder, "site")).FullName;
+            File.WriteAllText(Path.Combine(site, "config.txt"), "KzVersion.txt\r\n");
+            var version = new XmlNodeItem { Url = new Uri(site).AbsoluteUri };
+            Assert.Throws<WebException>(() => new CommonMethod().StartUpdate(version, new ProgressBar(), new Label()));
+            Assert.Equal("V1.0.0", Read(folder, "KzVersion.txt"));
+        }
     }
 }
