@@ -105,8 +105,8 @@ namespace KzUpdate
         private List<string> GetDirectoryContents(string remotePath)
         {
             List<string> fileList = new List<string>();
-            string sevserFile = remotePath + "/config.txt";
-            WebRequest webRequest = WebRequest.Create(sevserFile);
+            string serverFile = remotePath + "/config.txt";
+            WebRequest webRequest = WebRequest.Create(serverFile);
             using (WebResponse webResponse = webRequest.GetResponse())
             {
                 Stream stream = webResponse.GetResponseStream();
